@@ -179,6 +179,8 @@ public class mainmenu : MonoBehaviour
 		{
 			AudioListener.volume = 0;
 		}
+		// The motion-control button's saved GyroOn drives the gyroscope the same way.
+		Input.gyro.enabled = PlayerPrefs.GetString("GyroOn")=="True";
 	}
 	
 	void OnGUI()

@@ -27,6 +27,13 @@ public class GameTests
 		return GUI.drawn.Single (d => d.what == what).rect;
 	}
 
+	// Clicks the middle of what the last OnGUI drew under that name.
+	static void Click (string what)
+	{
+		var rect = Drawn (what);
+		Engine.Click (rect.x + rect.width / 2, rect.y + rect.height / 2);
+	}
+
 	[Fact]
 	public void SplashSetsUpAdsDrawsAndLoadsTheMenu ()
 	{
@@ -41,5 +48,117 @@ public class GameTests
 		Assert.Equal (0, Engine.level);
 		Engine.Run (0.2f);
 		Assert.Equal (1, Engine.level);
+	}
+
+	[Fact]
+	public void MenuOpensWithItsSettingsMusicBannerAndIconsInTurn ()
+	{
+		// SoundOn: a saved "False" stays, anything else becomes "True"; DualMode and GyroOn change only when empty.
+		foreach (var saved in new[] { "False", "x", "" }) {
+			Start (1, saved, saved, saved);
+			Engine.Frame ();
+			var sound = saved == "False" ? "False" : "True";
+			Assert.Equal (sound, PlayerPrefs.GetString ("SoundOn"));
+			Assert.Equal (saved == "" ? "True" : saved, PlayerPrefs.GetString ("DualMode"));
+			Assert.Equal (saved == "" ? "True" : saved, PlayerPrefs.GetString ("GyroOn"));
+			Assert.Contains (sound == "True" ? "AudioSource.Play Menu" : "AudioSource.Stop Menu", Engine.events);
+			Assert.Contains ("AdsManager.ShowBanner", Engine.events);
+			Assert.Equal ("title", GUI.drawn [0].what);
+		}
+		// Each icon grows in its window while the one before becomes a button.
+		foreach (var (icon, button) in new[] { ("soundTexture", "button 20"), ("moreTexture", "button 13"), ("shareTexture", "button 16"), ("playTexture", "button 17"), ("title", "button 15") }) {
+			Engine.Run (icon == "soundTexture" ? 1.8f : 0.3f);
+			Drawn (icon);
+			Drawn (button);
+		}
+		var small = Drawn ("button 15");
+		Event.current.mousePosition = new Vector2 (small.x + 1, small.y + 1);
+		Engine.Frame ();
+		Assert.Equal (new Rect (1280 * 0.586f, 720 * 0.74f, 1280 * 0.14f, 1280 * 0.14f * 146 / 148), Drawn ("button 15"));
+	}
+
+	[Fact]
+	public void SoundButtonSwitchesSoundOnAndTheVolumeFollows ()
+	{
+		Start (1);
+		Engine.Run (3);
+		Click ("button 13");
+		Assert.Equal ("False", PlayerPrefs.GetString ("SoundOn"));
+		Engine.Frame ();
+		Assert.Equal (0, AudioListener.volume);
+		Engine.events.Clear ();
+		Click ("button 14");
+		Assert.Equal ("True", PlayerPrefs.GetString ("SoundOn"));
+		Assert.Equal (new[] { "AudioSource.Play Menu" }, Engine.events);
+		Engine.Frame ();
+		Assert.Equal (1, AudioListener.volume);
+	}
+
+	[Fact]
+	public void SplitScreenAndMotionControlButtonsSwitchTheirSettings ()
+	{
+		Start (1);
+		Engine.Run (3);
+		foreach (var (button, key, value, shown) in new[] { ("18", "DualMode", "False", "19"), ("19", "DualMode", "True", "18"), ("20", "GyroOn", "False", "21"), ("21", "GyroOn", "True", "20") }) {
+			Click ("button " + button);
+			Assert.Equal (value, PlayerPrefs.GetString (key));
+			Engine.Frame ();
+			Drawn ("button " + shown);
+		}
+	}
+
+	[Fact]
+	public void MoreOpensTheDeveloperPageAndShareSharesTheStoreAddress ()
+	{
+		Start (1);
+		Engine.Run (3);
+		Engine.events.Clear ();
+		Click ("button 16");
+		Assert.StartsWith ("Application.OpenURL https://play.google.com/store/apps/developer?id=", Assert.Single (Engine.events));
+		Engine.events.Clear ();
+		Click ("button 17");
+		Assert.Matches ("^SocialNetworks.ShareURL .+:\\s+https://play.google.com/store/apps/details\\?id=", Assert.Single (Engine.events));
+	}
+
+	[Fact]
+	public void PlayHidesTheAdsShowsTheChosenLoadingScreenAndLoadsTheRide ()
+	{
+		// Motion control off: Bg; on with split screen: splashBg; on without it: nothing.
+		foreach (var (gyroOn, dualMode, screen) in new[] { ("False", "True", "Bg"), ("True", "True", "splashBg"), ("True", "False", null) }) {
+			Start (1, "True", dualMode, gyroOn);
+			Engine.Run (3);
+			Engine.events.Clear ();
+			Click ("button 15");
+			Assert.Equal (new[] { "AdsManager.HideBanner", "AdsManager.HideAdmobInterstitial" }, Engine.events);
+			Engine.Frame ();
+			Assert.Equal (screen == null ? new string[0] : new[] { screen }, GUI.drawn.Select (d => d.what));
+			Assert.Contains ("Handheld.SetActivityIndicatorStyle Large", Engine.events);
+			Assert.Contains ("Handheld.StartActivityIndicator", Engine.events);
+			Engine.Frame ();
+			Assert.Equal (2, Engine.level);
+		}
+	}
+
+	[Fact]
+	public void EscapeOpensTheQuitDialogWhichEscapeOrNoClosesAndYesQuits ()
+	{
+		Start (1);
+		Engine.Run (3);
+		foreach (var close in new[] { "key", "button 12" }) {
+			Engine.Press (KeyCode.Escape);
+			Assert.Equal (0, Time.timeScale);
+			Assert.True (AudioListener.pause);
+			Assert.Equal (new[] { "texQuit", "quit", "button 11", "button 12" }, GUI.drawn.Select (d => d.what));
+			if (close == "key")
+				Engine.Press (KeyCode.Escape);
+			else
+				Click (close);
+			Assert.Equal (1, Time.timeScale);
+			Assert.False (AudioListener.pause);
+		}
+		Engine.Press (KeyCode.Escape);
+		Click ("button 11");
+		Assert.True (Engine.quit);
+		Assert.Contains ("Application.Quit", Engine.events);
 	}
 }
