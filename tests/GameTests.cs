@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -160,5 +162,102 @@ public class GameTests
 		Click ("button 11");
 		Assert.True (Engine.quit);
 		Assert.Contains ("Application.Quit", Engine.events);
+	}
+
+	[Fact]
+	public void EricWalksHisPathThenStopsAndPlaysIdleB ()
+	{
+		Start (1);
+		Engine.Frame ();
+		var eric = GameObject.Find ("Eric");
+		var animation = eric.GetComponent<Animation> ();
+		Assert.Equal (1, animation ["idle B"].layer);
+		Engine.Run (1);
+		Assert.True (eric.GetComponent<hoMove> ().enabled);
+		Assert.Null (animation.playing);
+		Engine.Run (1.1f);
+		Assert.Equal (new Vector3 (1, 0, 1), eric.transform.position);
+		Assert.False (eric.GetComponent<hoMove> ().enabled);
+		Assert.Equal ("idle B", animation.playing);
+	}
+
+	[Fact]
+	public void BoatMovesAlongXAndShowsItsMessageOnlyAtAMessageTrigger ()
+	{
+		Start (2);
+		Engine.Frame ();
+		var boat = GameObject.Find ("Boat").transform;
+		var message = GameObject.Find ("Message");
+		Assert.False (message.activeSelf);
+		Engine.Run (1);
+		Assert.Equal (-1.8 * 1.02, boat.position.x, 3);
+		Assert.Equal (-1.93239f, boat.position.y);
+		Assert.Equal (1.676492f, boat.position.z);
+		Engine.Trigger ("Other");
+		Assert.False (message.activeSelf);
+		Engine.Trigger ("Messgaetrigger");
+		Assert.True (message.activeSelf);
+	}
+
+	[Fact]
+	public void TrackSpawnsTheNextSegmentAtEachTimeFinishAndDropsTheOneItReplaces ()
+	{
+		var log = Console.Error;
+		var written = new StringWriter ();
+		Console.SetError (written);
+		Start (2);
+		Engine.Frame ();
+		Func<GameObject[]> clones = () => Engine.objects.Where (o => o.name.EndsWith ("(Clone)")).ToArray ();
+		var first = Assert.Single (clones ());
+		Assert.Matches ("^Track[0-3]\\(Clone\\)$", first.name);
+		Assert.Equal (153.369155, first.transform.position.x, 3);
+		Assert.Equal (new[] { -2.047481f, 12.33742f }, new[] { first.transform.position.y, first.transform.position.z });
+		Engine.Trigger ("Other");
+		Assert.Single (clones ());
+		// The first TimeFinish fills the empty slot, so nothing is dropped.
+		Engine.Trigger ("TimeFinish");
+		Assert.Equal (Time.time, GameObject.Find ("Boat").GetComponent<trackInstantiation> ().timeInt);
+		Assert.Equal (153.369155 + 157.99274, clones () [1].transform.position.x, 3);
+		Engine.Run (10.1f);
+		Assert.Equal (2, clones ().Length);
+		Engine.Trigger ("TimeFinish");
+		Assert.Equal (153.369155 + 2 * 157.99274, clones () [2].transform.position.x, 3);
+		Engine.Run (9.9f);
+		Assert.Contains (first, Engine.objects);
+		Engine.Run (0.2f);
+		Assert.Equal (2, clones ().Length);
+		Assert.DoesNotContain (first, Engine.objects);
+		Console.SetError (log);
+		Assert.Equal (3, written.ToString ().Split ("in collision").Length - 1);
+	}
+
+	[Fact]
+	public void EscapePausesTheRideAndResumeRestartAndMenuLeaveThePause ()
+	{
+		Start (2);
+		Engine.Frame ();
+		Engine.Press (KeyCode.Escape);
+		Assert.Equal (0, Time.timeScale);
+		Assert.Equal (0, AudioListener.volume);
+		Assert.Equal (new[] { "pauseBgTexture", "texpause", "button 1", "button 3", "button 2" }, GUI.drawn.Select (d => d.what));
+		Engine.Press (KeyCode.Escape);
+		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (1, AudioListener.volume);
+		// With SoundOn not "True" the volume stays off.
+		PlayerPrefs.SetString ("SoundOn", "False");
+		Engine.Press (KeyCode.Escape);
+		Click ("button 3");
+		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (0, AudioListener.volume);
+		Engine.Press (KeyCode.Escape);
+		Engine.events.Clear ();
+		Click ("button 1");
+		Engine.Frame ();
+		Assert.Equal (new[] { "Application.LoadLevel 2" }, Engine.events);
+		Assert.Equal (1, Time.timeScale);
+		Engine.Press (KeyCode.Escape);
+		Click ("button 2");
+		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (1, Engine.level);
 	}
 }
