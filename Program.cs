@@ -26,8 +26,9 @@ public static class Program
 		if (level == 0)
 			Add<splashscreen> (new GameObject ("Splash"));
 		if (level == 1) {
-			new GameObject ("Menu").AddComponent<AudioSource> ();
-			Add<mainmenu> (GameObject.Find ("Menu"));
+			var menu = new GameObject ("Menu");
+			menu.AddComponent<AudioSource> ();
+			Add<mainmenu> (menu);
 			var eric = new GameObject ("Eric");
 			var walker = eric.AddComponent<hoMove> ();
 			walker.speed = 1;
