@@ -47,6 +47,9 @@ public class GameUI : MonoBehaviour
 			GUI.DrawTexture(new Rect(Screen.width*0.4f,Screen.height*0.22f,Screen.width*0.19f,Screen.width*0.19f*67f/246f),texpause);
 
 			if( GUI.Button(new Rect(Screen.width*0.23f,Screen.height*0.48f,Screen.width*0.15f,Screen.width*0.15f*146f/148f),string.Empty,skin.customStyles[1])){
+				// The listener volume is global, so the pause's mute is lifted before the reload.
+				if(PlayerPrefs.GetString("SoundOn")=="True")
+					AudioListener.volume = 1;
 				Application.LoadLevel(2);
 			}
 			if( GUI.Button(new Rect(Screen.width*0.64f,Screen.height*0.48f,Screen.width*0.15f,Screen.width*0.15f*146f/148f),string.Empty,skin.customStyles[3])){

@@ -249,12 +249,15 @@ public class GameTests
 		Click ("button 3");
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (0, AudioListener.volume);
+		// Restart from the pause reloads the ride with the sound back on.
+		PlayerPrefs.SetString ("SoundOn", "True");
 		Engine.Press (KeyCode.Escape);
 		Engine.events.Clear ();
 		Click ("button 1");
 		Engine.Frame ();
 		Assert.Equal (new[] { "Application.LoadLevel 2" }, Engine.events);
 		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (1, AudioListener.volume);
 		Engine.Press (KeyCode.Escape);
 		Click ("button 2");
 		Assert.Equal (1, Time.timeScale);
