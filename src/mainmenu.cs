@@ -148,6 +148,8 @@ public class mainmenu : MonoBehaviour
 				isMainMenu = true;
 				isBgshow = false;
 				Time.timeScale = 1.0f;
+				CancelInvoke("LoadScene");
+				Handheld.StopActivityIndicator();
 				print ("abc");
 			}
 				
@@ -219,8 +221,8 @@ public class mainmenu : MonoBehaviour
 			playRect = bigPlayRect;
 		}
 		
-		// Once play is pressed this runs on every OnGUI event, so Load and Invoke("LoadScene")
-		// repeat until the level changes.
+		// Once play is pressed this runs on every OnGUI event, so Load repeats until the level
+		// changes; LoadScene is queued only when none is pending.
 		if (showTex)
 		{			
             // With the gyro off, isBgshow is set so the menu below stops drawing and Escape can
@@ -231,7 +233,8 @@ public class mainmenu : MonoBehaviour
                 {
                     GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width, Screen.height), Bg);
                     Load();
-                    Invoke("LoadScene", 0.0f);
+                    if (!IsInvoking("LoadScene"))
+                        Invoke("LoadScene", 0.0f);
                 }
             }
             else{
@@ -239,7 +242,8 @@ public class mainmenu : MonoBehaviour
                     GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width, Screen.height), splashBg);
                 }
                 Load();
-                Invoke("LoadScene", 0.0f);
+                if (!IsInvoking("LoadScene"))
+                    Invoke("LoadScene", 0.0f);
             }
 		}
 		

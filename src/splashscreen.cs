@@ -23,9 +23,10 @@ public class splashscreen : MonoBehaviour {
 	void OnGUI()
 	{
 		GUI.DrawTexture(new Rect(0,0,Screen.width ,Screen.height),splashTexture);
-		// OnGUI runs on every GUI event, so the menu scene, build index 1, loads about five
-		// seconds after the splash first draws.
-		Invoke("LoadMenueScene",5f);
+		// OnGUI runs on every GUI event, so the load is queued only once: the menu scene, build
+		// index 1, loads about five seconds after the splash first draws.
+		if(!IsInvoking("LoadMenueScene"))
+			Invoke("LoadMenueScene",5f);
 	}
 	void LoadMenueScene()
 	{

@@ -80,6 +80,8 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public void Invoke (string methodName, float time) { Engine.invokes.Add ((this, methodName, Time.time + time)); }
+		public bool IsInvoking (string methodName) { return Engine.invokes.Exists (i => i.behaviour == this && i.method == methodName); }
+		public void CancelInvoke (string methodName) { Engine.invokes.RemoveAll (i => i.behaviour == this && i.method == methodName); }
 		public static void print (object message) { Console.Error.WriteLine (message); }
 	}
 
@@ -211,6 +213,7 @@ namespace UnityEngine
 	{
 		public static void SetActivityIndicatorStyle (AndroidActivityIndicatorStyle style) { Engine.Record ("Handheld.SetActivityIndicatorStyle " + style); }
 		public static void StartActivityIndicator () { Engine.Record ("Handheld.StartActivityIndicator"); }
+		public static void StopActivityIndicator () { Engine.Record ("Handheld.StopActivityIndicator"); }
 	}
 
 	// The stand-in's own frame loop, not Unity's API: frames of 1/50 s, key presses, clicks and triggers,
