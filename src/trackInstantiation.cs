@@ -51,8 +51,9 @@ base1=FirstTrack;
 Invoke("destroytrack1",10f );	
 			}
 			trackBool=!trackBool;
-			// Measured against previousTime, which stays at zero.
+			// The time since the previous finish, or since the start for the first.
 			timeInt=Time.time-previousTime;
+			previousTime=Time.time;
                        }
 	
 	}
