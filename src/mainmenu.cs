@@ -231,7 +231,7 @@ public class mainmenu : MonoBehaviour
                 isBgshow = true;
                 if (isBgshow)
                 {
-                    GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width, Screen.height), Bg);
+                    GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Bg);
                     Load();
                     if (!IsInvoking("LoadScene"))
                         Invoke("LoadScene", 0.0f);
@@ -239,7 +239,7 @@ public class mainmenu : MonoBehaviour
             }
             else{
                 if(PlayerPrefs.GetString ("DualMode") == "True"){
-                    GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width, Screen.height), splashBg);
+                    GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), splashBg);
                 }
                 Load();
                 if (!IsInvoking("LoadScene"))
@@ -295,7 +295,7 @@ public class mainmenu : MonoBehaviour
 			if(istry && showPlay)
 			{
 				// Pressing play hides the ads before the load screen shows.
-				if(GUI.Button(new Rect (playRect), string.Empty, skin.customStyles[15]))
+				if(GUI.Button(playRect, string.Empty, skin.customStyles[15]))
 				{
 					showTex =true;
 					manager.HideBanner();
@@ -358,7 +358,7 @@ public class mainmenu : MonoBehaviour
 					
 			if(showMore)
 			{
-				if(GUI.Button(new Rect (MoreRect), string.Empty, skin.customStyles[16]))
+				if(GUI.Button(MoreRect, string.Empty, skin.customStyles[16]))
 				{
 					Application.OpenURL ("https://play.google.com/store/apps/developer?id=Zalbedex+Apps");
 				}
@@ -366,7 +366,7 @@ public class mainmenu : MonoBehaviour
 			
 			if(showShare)
 			{
-				if(GUI.Button(new Rect (ShareRect), string.Empty,skin.customStyles[17]))
+				if(GUI.Button(ShareRect, string.Empty,skin.customStyles[17]))
 				{
 					SocialNetworks.ShareURL("VR City Boat Stream: ","https://play.google.com/store/apps/details?id=com.zalbedex.city.boat.adventure");
 				}
@@ -420,6 +420,6 @@ public class mainmenu : MonoBehaviour
     /// </summary>
     void Load() {
 			Handheld.SetActivityIndicatorStyle ( AndroidActivityIndicatorStyle.Large );
-			Handheld.StartActivityIndicator(); ;
+			Handheld.StartActivityIndicator();
     }
 }

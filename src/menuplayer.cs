@@ -14,7 +14,7 @@ bool playAnim;
 		// Update is called once per frame
 		void Update () {
 			// The static flag is never cleared here, so once set, idle B replays every frame.
-			if(hoMove.disable==true)
+			if(hoMove.disable)
 			{
 				GameObject.Find("Eric").GetComponent<hoMove>().Stop();
 				GameObject.Find("Eric").GetComponent<hoMove>().enabled=false;

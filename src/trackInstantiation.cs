@@ -20,7 +20,7 @@ public class trackInstantiation : MonoBehaviour {
 	// Each spawn moves one segment length along x, e.g. -4.623585 + 157.99274 = 153.369155.
 	endPoint+=other;
 	Destroy (SecondTrack);
-	SecondTrack=(GameObject)Instantiate((GameObject)Track.GetValue(rand), new Vector3(endPoint,position.y,position.z), Quaternion.identity);
+	SecondTrack=(GameObject)Instantiate(Track[rand], new Vector3(endPoint,position.y,position.z), Quaternion.identity);
 	trackBool=!trackBool;
 	}
 
@@ -41,13 +41,13 @@ public class trackInstantiation : MonoBehaviour {
 			if (trackBool==true)
 			{
 					base2=SecondTrack;
-			SecondTrack=(GameObject)Instantiate((GameObject)Track.GetValue(rand), new Vector3(endPoint,position.y,position.z), Quaternion.identity);
+			SecondTrack=(GameObject)Instantiate(Track[rand], new Vector3(endPoint,position.y,position.z), Quaternion.identity);
 			Invoke("destroytrack2", 10f);
 			}
 			else
 			{
 base1=FirstTrack;
-				FirstTrack=(GameObject)Instantiate((GameObject)Track.GetValue(rand), new Vector3(endPoint,position.y,position.z), Quaternion.identity);
+				FirstTrack=(GameObject)Instantiate(Track[rand], new Vector3(endPoint,position.y,position.z), Quaternion.identity);
 Invoke("destroytrack1",10f );	
 			}
 			trackBool=!trackBool;
