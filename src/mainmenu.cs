@@ -23,7 +23,7 @@ public class mainmenu : MonoBehaviour
 	
 	public static bool isMainMenu = true;
 	
-	private bool istry = true;
+	private bool playEnabled = true;
 	private float myTimer;
 	
 	AdsManager manager = AdsManager.SharedObject();
@@ -50,7 +50,7 @@ public class mainmenu : MonoBehaviour
 	
 	public GUISkin skin;
 
-	private int oneI;
+	private int iconGrowth;
 	private bool showPlay = false;
 	
 	private bool showSound = false;
@@ -90,7 +90,7 @@ public class mainmenu : MonoBehaviour
 		bignoRect = new Rect(Screen.width*0.65f-Screen.width*0.1f-Screen.width*0.01f,(Screen.height-Screen.width*0.5f*447/951)/2+Screen.height*0.2f-Screen.height*0.01f,Screen.width*0.12f,Screen.width*0.12f*148/151);
 		
 		
-		istry =true;
+		playEnabled =true;
 		isMainMenu = true;
 		isQuit = false;
 		myTimer = 2.0f;
@@ -255,34 +255,34 @@ public class mainmenu : MonoBehaviour
 			GUI.DrawTexture(new Rect(Screen.width*0.01f,Screen.height*0.148f,Screen.width*0.7f,Screen.width*0.7f*128/717), title);
 			
 			// Each time window draws the next icon while the one before it becomes a live button,
-			// so sound, more, share and play appear in turn. oneI grows by four per draw, which
+			// so sound, more, share and play appear in turn. iconGrowth rises by four per draw, which
 			// makes each icon swell over its 0.3 seconds.
 			if(Time.timeSinceLevelLoad > 1.7 && Time.timeSinceLevelLoad < 2.0f)
 			{
 				
-				// oneI is incremented four times inside this call, so each component gets a
-				// different value; the offset is in whole pixels because oneI++/2 is integer
+				// iconGrowth is incremented four times inside this call, so each component gets a
+				// different value; the offset is in whole pixels because iconGrowth++/2 is integer
 				// division.
-				GUI.DrawTexture(new Rect(Screen.width*0.01f-oneI++/2, Screen.height*0.7f-oneI++/2, Screen.width*0.1f+oneI++, Screen.height*0.1f+oneI++), soundTexture);
+				GUI.DrawTexture(new Rect(Screen.width*0.01f-iconGrowth++/2, Screen.height*0.7f-iconGrowth++/2, Screen.width*0.1f+iconGrowth++, Screen.height*0.1f+iconGrowth++), soundTexture);
 			}
 			
 			
 			if(Time.timeSinceLevelLoad > 2.0f && Time.timeSinceLevelLoad <2.3)
 			{
 				showSound = true;
-				GUI.DrawTexture(new Rect(Screen.width*0.26f-oneI++/2, Screen.height*0.7f-oneI++/2, Screen.width*0.1f+oneI++, Screen.height*0.1f+oneI++), moreTexture);
+				GUI.DrawTexture(new Rect(Screen.width*0.26f-iconGrowth++/2, Screen.height*0.7f-iconGrowth++/2, Screen.width*0.1f+iconGrowth++, Screen.height*0.1f+iconGrowth++), moreTexture);
 			}
 			
 			if(Time.timeSinceLevelLoad > 2.3 && Time.timeSinceLevelLoad <2.6)
 			{
 				showMore = true;
-				GUI.DrawTexture (new Rect(Screen.width*0.51f-oneI++/2, Screen.height*0.7f-oneI++/2, Screen.width*0.1f+oneI++, Screen.height*0.1f+oneI++), shareTexture);
+				GUI.DrawTexture (new Rect(Screen.width*0.51f-iconGrowth++/2, Screen.height*0.7f-iconGrowth++/2, Screen.width*0.1f+iconGrowth++, Screen.height*0.1f+iconGrowth++), shareTexture);
 			}
 			
 			if(Time.timeSinceLevelLoad >2.6 && Time.timeSinceLevelLoad <2.9)
 			{
 				showShare = true;
-				GUI.DrawTexture(new Rect(Screen.width*0.76f-oneI++/2, Screen.height*0.7f-oneI++/2, Screen.width*0.1f+oneI++, Screen.height*0.1f+oneI++), playTexture);
+				GUI.DrawTexture(new Rect(Screen.width*0.76f-iconGrowth++/2, Screen.height*0.7f-iconGrowth++/2, Screen.width*0.1f+iconGrowth++, Screen.height*0.1f+iconGrowth++), playTexture);
 			}
 			
 			// showPlay becomes true only if an OnGUI event falls within this 0.3 second window. If
@@ -292,7 +292,7 @@ public class mainmenu : MonoBehaviour
 				showPlay=true;
 			}
 			
-			if(istry && showPlay)
+			if(playEnabled && showPlay)
 			{
 				// Pressing play hides the ads before the load screen shows.
 				if(GUI.Button(playRect, string.Empty, skin.customStyles[15]))
@@ -395,7 +395,7 @@ public class mainmenu : MonoBehaviour
 	
 	void reset()
 	{	
-		istry =true;
+		playEnabled =true;
 		myTimer = 2.0f;
 	}
 	
@@ -404,7 +404,7 @@ public class mainmenu : MonoBehaviour
 	/// </summary>
 	void reset1()
 	{	
-		istry =false;
+		playEnabled =false;
         Invoke("reset",0.5f);
 	}
 
